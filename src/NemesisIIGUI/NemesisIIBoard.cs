@@ -211,6 +211,10 @@ namespace NemesisIIGUI
         {
             ErrorLogIndex = 701,
             ErrorLogStart = 702,
+            ErrorCode1_LSW = 702,
+            ErrorCode1_MSW = 703,
+            RunTime1_LSW = 704,
+            RunTime1_MSW = 705,
             ErrorLogEnd = 830,
         }
 
