@@ -192,9 +192,7 @@ namespace Modbus
 		{
 			ushort replyAddress, replyValue;
 			ModbusPacket packet = new ModbusPacket(ModbusPacket.FUNCTION.WRITE_SINGLE_REGISTER, mSlaveID);
-			// The read-packet layout serves here because both send an address followed by a single
-			// 16-bit word, here the value.
-			packet.constructReadPacket(startAddress, value);
+			packet.constructWriteSinglePacket(startAddress, value);
 			sendAndWait(packet);
 			return processSimpleReply(packet.replyData, out replyAddress, out replyValue);
 		}

@@ -953,6 +953,7 @@ namespace NemesisIIGUI
             {
                 Console.WriteLine(exp.Message);
             }
+            saveSettings();
             System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
 
