@@ -69,7 +69,6 @@ namespace Modbus
 			SP.BaudRate = baudRate;
 			SP.Parity = Parity.None;
 			SP.Handshake = Handshake.None;
-			SP.DiscardNull = false;
 			SP.DataBits = 8;
 			SP.PortName = commPort;
 			SP.ReadTimeout = 100;
@@ -326,7 +325,7 @@ namespace Modbus
 				// Stale bytes from an earlier exchange are thrown away so they cannot be parsed as
 				// this reply.
 				if (usingFTDI) ftdiPort.ClearRxBuffer();
-				else SP.ReadExisting();
+				else SP.DiscardInBuffer();
 				received.Clear();
 
 				byte[] outgoing = packet.toArray();

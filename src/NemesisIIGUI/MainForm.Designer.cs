@@ -278,7 +278,6 @@ namespace NemesisIIGUI
             this.lblChillerStatus.Name = "lblChillerStatus";
             this.lblChillerStatus.Size = new System.Drawing.Size(160, 20);
             this.lblChillerStatus.TabIndex = 10;
-            this.lblChillerStatus.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // label20
             // 

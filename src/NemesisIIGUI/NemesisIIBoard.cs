@@ -968,7 +968,6 @@ namespace NemesisIIGUI
                 // and keep going.
                 running = false;
                 Thread.Sleep(50);
-                upgradeSP.DiscardNull = false;
                 upgradeSP.Handshake = Handshake.None;
                 upgradeSP.DataBits = 8;
                 upgradeSP.BaudRate = 19200;
@@ -983,7 +982,7 @@ namespace NemesisIIGUI
                     throw new SystemException("Could not open the selected serial port");
                 }
                 // Empties any bytes already waiting so the '?' boot prompt is read fresh.
-                upgradeSP.ReadExisting();
+                upgradeSP.DiscardInBuffer();
                 running = true;
                 Thread t = new Thread(new ThreadStart(upgradeTask));
                 t.Start();
@@ -1034,7 +1033,7 @@ namespace NemesisIIGUI
                             // "OK".
                             if (readVal == '?')
                             {
-                                sp.ReadExisting();
+                                sp.DiscardInBuffer();
                                 sp.Write(new char[] { 'U' }, 0, 1);
                                 break;
                             }
