@@ -94,10 +94,19 @@ namespace ModbusTCP
             request[5] = (byte)(pdu.Length + 1);
             request[6] = id;
             Array.Copy(pdu, 0, request, 7, pdu.Length);
-            stream.Write(request, 0, request.Length);
-
-            byte[] header = readExactly(7);
-            byte[] reply = readExactly(((header[4] << 8) | header[5]) - 1);
+            byte[] reply;
+            try
+            {
+                stream.Write(request, 0, request.Length);
+                byte[] header = readExactly(7);
+                reply = readExactly(((header[4] << 8) | header[5]) - 1);
+            }
+            catch (IOException)
+            {
+                // A broken or silent connection is dropped, so the next call connects anew.
+                disconnect();
+                throw;
+            }
             if ((reply[0] & 0x80) != 0)
                 throw new IOException("Modbus exception " + reply[1] + " to function " + pdu[0]);
             return reply;
