@@ -8,7 +8,7 @@
 // A line on its standard input is a power cycle: on the first serial line the bootloader then
 // sends '?' every 100 ms for up to 5 s until it reads 'U', answers "OK", empties the --image FILE
 // and appends each 64-byte block whose byte-sum checksum matches (answering 0x06, else 0x15),
-// and after 2 s with no byte it is back on Modbus.
+// and after 2 s with no byte it is back on Modbus. It ends when its standard input closes.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -53,7 +53,7 @@ namespace BoardStandIn
                 sp.ReadTimeout = 50;
                 sp.Open();
                 bool bootLine = (i == 0);
-                new Thread(() => serveSerial(sp, bootLine)).Start();
+                new Thread(() => serveSerial(sp, bootLine)) { IsBackground = true }.Start();
             }
             TcpListener listener = new TcpListener(IPAddress.Loopback, 502);
             listener.Start();
@@ -65,7 +65,6 @@ namespace BoardStandIn
                 Console.WriteLine("Power cycle: bootloader on " + (lines.Count > 0 ? lines[0] : "no serial line"));
                 powerCycle = true;
             }
-            Environment.Exit(0);
         }
 
         /// <summary>
