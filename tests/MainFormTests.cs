@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -313,6 +314,45 @@ namespace NemesisIIGUI.Tests
             Assert.True((bool)UI.Call(form, "checkErrors"));
             Assert.Empty(items("listFaults"));
             Assert.Empty(items("listAlarms"));
+        }
+
+        /// <summary>
+        /// Clicks the program's control whose window is named by the pattern, as a user would.
+        /// </summary>
+        private static void click(string pattern)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("xdotool", "search --sync --onlyvisible --name \"" + pattern + "\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (Process search = Process.Start(info))
+            {
+                if (!search.WaitForExit(15000))
+                    search.Kill();
+                string window = search.StandardOutput.ReadLine();
+                Assert.NotNull(window);
+                Process.Start("xdotool", "mousemove --window " + window + " 4 4 click 1").WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void TheConnectionChosenBeforeClosingIsTheOneTheNextStartUses()
+        {
+            form.Hide();
+            UI.WaitFor(() => false, 200);
+            Process program = board.Run("mono", "\"" + Path.Combine(Board.Dir, "NemesisIIGUI.exe") + "\"");
+            click("^TCPIP \\(");
+            click("^Close$");
+            Assert.True(program.WaitForExit(15000));
+            Assert.Contains("<TCPIP>True</TCPIP>", File.ReadAllText(Path.Combine(Board.Dir, "config.xml")));
+            MainForm next = UI.Open();
+            try
+            {
+                Assert.True(UI.Get<RadioButton>(next, "radConnTCP").Checked);
+            }
+            finally
+            {
+                UI.Close(next);
+            }
         }
     }
 }
