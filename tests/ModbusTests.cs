@@ -43,7 +43,7 @@ namespace NemesisIIGUI.Tests
             Assert.Equal(Hex("0141000600025C05"), nvRead.toArray());
             ModbusPacket nvWrite = new ModbusPacket(ModbusPacket.FUNCTION.WRITE_MULTIPLE_NVMEMORY);
             nvWrite.constructWriteMultiplePacket(7, new ushort[] { 9 });
-            Assert.Equal(Hex("42000700010200 09".Replace(" ", "")), nvWrite.toArray());
+            Assert.Equal(Hex("4200070001020009"), nvWrite.toArray());
             ModbusPacket broadcast = new ModbusPacket(ModbusPacket.FUNCTION.READ_INPUT_REGISTERS, 0);
             broadcast.constructReadPacket(1, 2);
             Assert.Equal(Hex("0400010002"), broadcast.toArray());
