@@ -139,12 +139,37 @@ namespace NemesisIIGUI.Tests
                 Assert.Equal("Illegal data address (READ_HOLDING_REGISTERS)", Assert.Throws<SystemException>(() => readAnswered(modbus, slave, "018302C0F1")).Message);
                 Assert.Equal("CRC was incorrect", Assert.Throws<SystemException>(() => readAnswered(modbus, slave, "01030200057848")).Message);
                 Assert.Throws<SystemException>(() => readAnswered(modbus, slave, null));
+
+                // A second caller's request waits for a slow first reply without timing out.
+                Task slow = Task.Run(() =>
+                {
+                    foreach (string reply in new[] { "010302000A3843", "010302000BF983" })
+                    {
+                        byte[] request = new byte[8];
+                        for (int read = 0; read < 8; )
+                            read += slave.Read(request, read, 8 - read);
+                        System.Threading.Thread.Sleep(reply.Contains("0A") ? 400 : 300);
+                        slave.Write(ModbusPacketTests.Hex(reply), 0, reply.Length / 2);
+                    }
+                });
+                Task<ushort[]> first = Task.Run(() => modbus.readHoldingRegisters(0x10, 1));
+                System.Threading.Thread.Sleep(50);
+                Assert.Equal(new ushort[] { 11 }, modbus.readHoldingRegisters(0x10, 1));
+                Assert.Equal(new ushort[] { 10 }, first.Result);
+                slow.Wait();
+
+                // Disconnecting while a reply is awaited ends the exchange without ending the
+                // handler with an exception, and a new connection answers again.
+                Task<ushort[]> unanswered = Task.Run(() => modbus.readHoldingRegisters(0x10, 1));
+                System.Threading.Thread.Sleep(100);
+                modbus.disconnect();
+                Assert.ThrowsAny<Exception>(() => unanswered.Result);
+                slave.DiscardInBuffer();
+                modbus.connect(Board.Fake);
+                Assert.Equal(new ushort[] { 5 }, readAnswered(modbus, slave, "01030200057847"));
             }
             finally
             {
-                // The handler may still be waiting out the timeout; closing the port under it
-                // would end it with an exception.
-                System.Threading.Thread.Sleep(300);
                 modbus.disconnect();
                 slave.Close();
             }

@@ -20,6 +20,8 @@ namespace Modbus
 		private ManualResetEvent replyReceivedEvent = new ManualResetEvent(false);
 		private ManualResetEvent dataReceivedEvent = new ManualResetEvent(false);
 		private SerialPort SP = new SerialPort();
+		private Thread handlerThread;
+		private object exchangeLock = new object();
 		private FTDIUSBSerial.FTDI_DLLPort ftdiPort = new FTDIUSBSerial.FTDI_DLLPort();
 		private int baudRate = 19200;
 		private int deviceIndex = -1;
@@ -56,16 +58,15 @@ namespace Modbus
 
 		public void connect(string commPort)
 		{
-			// Closing stops the old handler thread, and the 550 ms pause outlasts its 20 ms wait
-			// and 500 ms reply timeout so it can exit before a new one starts.
+			// Disconnecting closes whichever link was open and waits for the old handler thread to
+			// exit before a new one starts.
 			if (SP.IsOpen || running)
 			{
-				SP.Close();
-				running = false;
-				Thread.Sleep(550);
+				disconnect();
 			}
 			usingFTDI = false;
-			packetQueue.Clear();
+			lock (packetQueue)
+				packetQueue.Clear();
 			SP.BaudRate = baudRate;
 			SP.Parity = Parity.None;
 			SP.Handshake = Handshake.None;
@@ -74,7 +75,7 @@ namespace Modbus
 			SP.ReadTimeout = 100;
 			SP.Open();
 			running = true;
-			Thread handlerThread = new Thread(new ThreadStart(messageHandler));
+			handlerThread = new Thread(new ThreadStart(messageHandler));
 			handlerThread.Start();
 		}
 
@@ -82,9 +83,7 @@ namespace Modbus
 		{
 			if (ftdiPort.Opened || running)
 			{
-				ftdiPort.CloseDevice();
-				running = false;
-				Thread.Sleep(550);
+				disconnect();
 			}
 			usingFTDI = true;
 			ListBox deviceList = new ListBox();
@@ -107,15 +106,20 @@ namespace Modbus
 				throw new SystemException("Could not find an " + deviceEEPROMName);
 			ftdiPort.OpenDevice(deviceIndex, baudRate, rxTimeout, txTimeout);
 			running = true;
-			Thread handlerThread = new Thread(new ThreadStart(messageHandler));
+			handlerThread = new Thread(new ThreadStart(messageHandler));
 			handlerThread.Start();
 		}
 
 		public void disconnect()
 		{
 			// Packets still queued are dropped, so their callers time out rather than get an
-			// answer.
-			packetQueue.Clear();
+			// answer. The handler thread has left before the port closes, so it never reads a
+			// closed port.
+			lock (packetQueue)
+				packetQueue.Clear();
+			running = false;
+			if (handlerThread != null)
+				handlerThread.Join();
 			if (usingFTDI)
 			{
 				if (ftdiPort.Opened)
@@ -125,19 +129,24 @@ namespace Modbus
 			{
 				SP.Close();
 			}
-			running = false;
 		}
 
 		/// <summary>
 		/// Blocks the caller until the handler thread marks the packet handled or the timeout
-		/// passes; a timeout or a recorded error becomes an exception.
+		/// passes; a timeout or a recorded error becomes an exception. Callers take turns, so a
+		/// packet never waits in the queue behind another, and the caller waits twice the
+		/// handler's own timeout so that the handler's answer always comes first.
 		/// </summary>
 		private void sendAndWait(ModbusPacket packet)
 		{
-			packetQueue.Enqueue(packet);
-			packetAddedEvent.Set();
-			if (!packet.waitForReply(replyTimeout))
-				throw new SystemException("Reply Timeout");
+			lock (exchangeLock)
+			{
+				lock (packetQueue)
+					packetQueue.Enqueue(packet);
+				packetAddedEvent.Set();
+				if (!packet.waitForReply(2 * replyTimeout))
+					throw new SystemException("Reply Timeout");
+			}
 			if (packet.error.Length != 0)
 				throw new SystemException(packet.error);
 		}
@@ -317,11 +326,15 @@ namespace Modbus
 				// the next wait blocks again.
 				packetAddedEvent.WaitOne(20, false);
 				packetAddedEvent.Reset();
-				if (packetQueue.Count <= 0)
-					continue;
+				ModbusPacket packet;
+				lock (packetQueue)
+				{
+					if (packetQueue.Count <= 0)
+						continue;
 
-				stopwatch.Reset();
-				ModbusPacket packet = packetQueue.Dequeue();
+					stopwatch.Reset();
+					packet = packetQueue.Dequeue();
+				}
 				// Stale bytes from an earlier exchange are thrown away so they cannot be parsed as
 				// this reply.
 				if (usingFTDI) ftdiPort.ClearRxBuffer();
