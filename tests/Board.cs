@@ -110,8 +110,8 @@ namespace NemesisIIGUI.Tests
     }
 
     /// <summary>
-    /// Reaches the window's private handlers and fields, answers its modal dialogs, and stops the
-    /// threads a window leaves behind.
+    /// Reaches the window's private handlers and fields, answers its modal dialogs, and closes the
+    /// links a window leaves open.
     /// </summary>
     public static class UI
     {
@@ -158,16 +158,7 @@ namespace NemesisIIGUI.Tests
         {
             Get<ModbusRTU>(form, "modbus").disconnect();
             Get<ModbusTCP.Master>(form, "modbusTCP").disconnect();
-            Stop(Get<NemesisIIBoard>(form, "board"));
             form.Dispose();
-        }
-
-        /// <summary>
-        /// Ends the board's idle-connection thread, which only its finalizer or upgrade would.
-        /// </summary>
-        public static void Stop(NemesisIIBoard board)
-        {
-            typeof(NemesisIIBoard).GetField("running", Any).SetValue(board, false);
         }
 
         /// <summary>

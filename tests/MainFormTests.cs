@@ -193,13 +193,13 @@ namespace NemesisIIGUI.Tests
             for (ushort entry = 0; entry < 32; entry++)
                 board.Write((ushort)(702 + entry * 4), 0xFFFF, 0xFFFF, 0xFFFF, 0xFFFF);
             board.Write(702, 2, 1, 90, 0);
-            board.Write(710, 3, 0, 120, 0);
+            board.Write(706, 3, 0, 120, 0);
             board.Write(701, 1);
             string path = Path.Combine(Board.Dir, "log.csv");
             File.Delete(path);
             UI.ChooseFile(path);
             UI.Call(form, "btnSaveErrorLog_Click");
-            Assert.Equal(new[] { "Error, Run Time", "0x00000003,2.00", "0x00010002,1.50" }, File.ReadAllLines(path));
+            Assert.Equal(new[] { "Error, Run Time", "0x00010002,1.50", "0x00000003,2.00" }, File.ReadAllLines(path));
             UI.Call(form, "btnClearErrorLog_Click");
             Assert.Equal(0, board.Read(701, 1)[0]);
             Assert.All(board.Read(702, 64).Concat(board.Read(766, 64)), value => Assert.Equal(0xFFFF, value));
@@ -292,6 +292,9 @@ namespace NemesisIIGUI.Tests
             UI.Call(form, "btnReadRealTimeSection_Click");
             Assert.Equal("15.0", UI.Text(form, "lblSetVariableValue"));
             Assert.True(UI.Get<ModbusTCP.Master>(form, "modbusTCP").connected);
+            UI.Get<ComboBox>(form, "cmbHoldingRegs").SelectedIndex = 27;
+            UI.Call(form, "btnReadHoldingRegs_Click");
+            Assert.Contains("{28} = 0x0096, 150", UI.Text(form, "txtLog"));
             UI.Get<RadioButton>(form, "radConnSerial").Checked = true;
             Assert.False(nemesis.usingTCP);
             board.Write(28, 160);

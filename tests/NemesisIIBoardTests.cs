@@ -30,7 +30,6 @@ namespace NemesisIIGUI.Tests
         public void Dispose()
         {
             tcp.disconnect();
-            UI.Stop(nemesis);
         }
 
         [Fact]
@@ -101,7 +100,7 @@ namespace NemesisIIGUI.Tests
         }
 
         [Fact]
-        public void ABlockTheBootloaderRefusesIsSentAgain()
+        public void ABlockTheBootloaderRefusesOrLeavesUnansweredIsSentAgain()
         {
             string file = Path.Combine(Board.Dir, "nak.bin");
             byte[] image = Enumerable.Range(0, 4096 + 128).Select(i => (byte)(i * 3)).ToArray();
@@ -123,20 +122,23 @@ namespace NemesisIIGUI.Tests
                 }
                 boot.Write("OK");
                 boot.ReadTimeout = 5000;
-                byte[][] blocks = new byte[3][];
-                foreach (byte answer in new byte[] { 0x15, 0x06, 0x06 })
+                // 0 stands for no answer at all.
+                byte[][] blocks = new byte[4][];
+                foreach (byte answer in new byte[] { 0x15, 0, 0x06, 0x06 })
                 {
                     byte[] block = new byte[65];
                     for (int read = 0; read < 65; )
                         read += boot.Read(block, read, 65 - read);
                     blocks[Array.IndexOf(blocks, null)] = block;
-                    boot.Write(new[] { answer }, 0, 1);
+                    if (answer != 0)
+                        boot.Write(new[] { answer }, 0, 1);
                 }
                 Assert.True(SpinWait.SpinUntil(() => statuses.Contains(""), 5000));
                 Assert.Contains("Upgrade Complete", statuses);
                 Assert.Equal(blocks[0], blocks[1]);
-                Assert.Equal(image.Skip(4096).Take(64).Concat(new[] { (byte)image.Skip(4096).Take(64).Sum(b => b) }), blocks[1]);
-                Assert.Equal(image.Skip(4160), blocks[2].Take(64));
+                Assert.Equal(blocks[0], blocks[2]);
+                Assert.Equal(image.Skip(4096).Take(64).Concat(new[] { (byte)image.Skip(4096).Take(64).Sum(b => b) }), blocks[2]);
+                Assert.Equal(image.Skip(4160), blocks[3].Take(64));
             }
             finally
             {

@@ -40,7 +40,7 @@ namespace NemesisIIGUI.Tests
         public void UpgradeSendsTheFileFromOffset4096ThroughTheBootloader()
         {
             string file = Path.Combine(Board.Dir, "App.bin");
-            byte[] image = Enumerable.Range(0, 4096 + 256).Select(i => (byte)(i * 7 + i / 256)).ToArray();
+            byte[] image = Enumerable.Range(0, 4096 + 250).Select(i => (byte)(i * 7 + i / 256)).ToArray();
             File.WriteAllBytes(file, image);
             withUpgradeForm(file, upgrade =>
             {
@@ -48,7 +48,8 @@ namespace NemesisIIGUI.Tests
                 Assert.True(UI.WaitFor(() => UI.Text(upgrade, "lblStatus") == "Please power cycle the Nemesis II Board"));
                 board.PowerCycle();
                 Assert.True(UI.WaitFor(() => UI.Text(upgrade, "lblStatus") == "Upgrade Complete", 20000), UI.Text(upgrade, "lblStatus"));
-                Assert.Equal(image.Skip(4096), File.ReadAllBytes(Board.Image));
+                // The last block is filled up to 64 bytes with 0xFF.
+                Assert.Equal(image.Skip(4096).Concat(Enumerable.Repeat((byte)0xFF, 6)), File.ReadAllBytes(Board.Image));
             });
         }
 

@@ -163,7 +163,8 @@ namespace NemesisIIGUI
 
         /// <summary>
         /// Each check starts a new worker thread. Unchecking only clears autoRefresh, and the
-        /// running thread then leaves its loop after its current pass.
+        /// running thread then leaves its loop after its current pass; a thread that a newer check
+        /// has replaced leaves too.
         /// </summary>
         private void chkAutoUpdate_CheckedChanged(object sender, System.EventArgs e)
         {
@@ -177,7 +178,7 @@ namespace NemesisIIGUI
             } else
             {
                 autoRefresh = true;
-                Thread updateThread = new Thread(new ThreadStart(autoUpdateTask));
+                updateThread = new Thread(new ThreadStart(autoUpdateTask));
                 updateThread.Start();
             }
         }
@@ -189,7 +190,7 @@ namespace NemesisIIGUI
         private void autoUpdateTask()
         {
             Thread.Sleep(10);
-            while (autoRefresh)
+            while (autoRefresh && Thread.CurrentThread == updateThread)
             {
                 readRealTimeSection();
                 // Counts passes, and timer1s_Tick sets the count back to zero, so the value is the
@@ -619,7 +620,7 @@ namespace NemesisIIGUI
         /// <summary>
         /// The board keeps a circular log of 32 entries, each spread over four registers: error
         /// code low/high and run time low/high in minutes. The export starts after the index entry,
-        /// in its storage order.
+        /// in its storage order, and ends with the index entry.
         /// </summary>
         private void btnSaveErrorLog_Click(object sender, EventArgs e)
         {
@@ -672,7 +673,7 @@ namespace NemesisIIGUI
                     String line;
                     line = "Error, Run Time";
                     fw.WriteLine(line);
-                    for (short i = 0; i < logSize - 1; i++)
+                    for (short i = 0; i < logSize; i++)
                     {
                         // Cleared slots are skipped because their error code sums to -1, as noted
                         // above.
@@ -825,10 +826,6 @@ namespace NemesisIIGUI
                     // Buttons stay disabled while the registers are being read, and the finally
                     // block turns them back on even when a read throws.
                     enableButtons(false);
-                    // Any existing file is deleted before serializing, so the new file replaces it
-                    // completely.
-                    if (File.Exists(saveFileDialog.FileName))
-                        File.Delete(saveFileDialog.FileName);
                     ConfigurationSettings cs = new ConfigurationSettings();
                     cs.Version = ConfigFileVersion;
                     // factory settings
@@ -878,6 +875,10 @@ namespace NemesisIIGUI
                     // view reads it.
                     cs.Setpoint = board.toQNumber(values[0], 10, true);
 
+                    // Any existing file is deleted only once every register has been read, just
+                    // before serializing, so the new file replaces it completely.
+                    if (File.Exists(saveFileDialog.FileName))
+                        File.Delete(saveFileDialog.FileName);
 
                     if (!XmlSerializerClass.SerializeObject(cs, typeof(ConfigurationSettings), saveFileDialog.FileName))
                         MessageBox.Show("Failed to create " + saveFileDialog.FileName);

@@ -16,6 +16,7 @@ namespace NemesisIIGUI
         ModbusTCP.Master modbusTCP;
         UInt32 oldErrorReg = 0;
         bool autoRefresh = false;
+        Thread updateThread;
         int realTimeReads = 0;
         NemesisIIBoard board;
 
@@ -464,7 +465,7 @@ namespace NemesisIIGUI
                 }
 
                 // Combo index 0 maps to register address 1, e.g. index 4 reads from address 5.
-                UInt16[] registers = modbus.readInputRegisters((UInt16)(cmbInputRegs.SelectedIndex + 1), count);
+                UInt16[] registers = board.readRegisters((NemesisIIBoard.INPUT_REGS)(cmbInputRegs.SelectedIndex + 1), count);
                 string txt = "";
 
                 for (int i = 0; i < registers.Length; i++)
@@ -510,7 +511,7 @@ namespace NemesisIIGUI
                 }
 
                 // Same mapping as input registers: address = combo index + 1.
-                UInt16[] registers = modbus.readHoldingRegisters((UInt16)(cmbHoldingRegs.SelectedIndex + 1), count);
+                UInt16[] registers = board.readRegisters((NemesisIIBoard.MODBUS_REGS)(cmbHoldingRegs.SelectedIndex + 1), count);
                 string txt = "";
 
                 for (int i = 0; i < registers.Length; i++)
@@ -564,7 +565,7 @@ namespace NemesisIIGUI
                 // only so that invalid text aborts the write.
                 UInt16[] data = new UInt16[1];
                 data[0] = value;
-                if (modbus.writeMultipleRegisters((UInt16)(cmbHoldingRegs.SelectedIndex + 1), data))
+                if (board.writeRegisters((NemesisIIBoard.MODBUS_REGS)(cmbHoldingRegs.SelectedIndex + 1), data))
                 {
 
                     string reg = cmbHoldingRegs.Items[cmbHoldingRegs.SelectedIndex].ToString();

@@ -284,9 +284,9 @@ namespace NemesisIIGUI
             this.modbus = modbus;
             this.modbusTCP = modbusTCP;
 
-            // The thread is a foreground thread. It keeps the process alive until running becomes
-            // false, which only the finalizer or upgrade() does.
+            // A background thread, so it does not keep the process alive once the program closes.
             Thread t = new Thread(new ThreadStart(tcpConnectionTask));
+            t.IsBackground = true;
             t.Start();
         }
 
@@ -820,13 +820,12 @@ namespace NemesisIIGUI
             ushort addr = (ushort)reg;
             double val = (double)value * (double)qNumber;
             // Range check on value times qNumber. For example, 25.5 with qNumber 10 gives 255.
-            // Negative values down to -32768 are allowed. Casting a negative double to ushort is
-            // unspecified in C# when unchecked and is not guaranteed to produce the
-            // two's-complement pattern. Fractions are truncated, so 25.57 becomes 255.
+            // Negative values down to -32768 are allowed and are written as their two's-complement
+            // pattern, so -1 becomes 0xFFFF. Fractions are truncated, so 25.57 becomes 255.
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
             ushort[] finaldata = new ushort[1];
-            finaldata[0] = (ushort)val;
+            finaldata[0] = (ushort)(int)val;
             return writeRegisters(reg, finaldata);
         }
         public bool writeRegister(OUTPUTS reg, double value, int qNumber)
@@ -836,7 +835,7 @@ namespace NemesisIIGUI
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
             ushort[] finaldata = new ushort[1];
-            finaldata[0] = (ushort)val;
+            finaldata[0] = (ushort)(int)val;
             return writeRegisters(reg, finaldata);
         }
         public bool writeRegister(INPUTS reg, double value, int qNumber)
@@ -846,7 +845,7 @@ namespace NemesisIIGUI
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
             ushort[] finaldata = new ushort[1];
-            finaldata[0] = (ushort)val;
+            finaldata[0] = (ushort)(int)val;
             return writeRegisters(reg, finaldata);
         }
         public bool writeRegister(UNIVERSAL_SETTINGS reg, double value, int qNumber)
@@ -857,7 +856,7 @@ namespace NemesisIIGUI
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
 
             ushort[] finaldata = new ushort[1];
-            finaldata[0] = (ushort)val;
+            finaldata[0] = (ushort)(int)val;
             return writeRegisters(reg, finaldata);
         }
         public bool writeRegister(FACTORY_SETTINGS reg, double value, int qNumber)
@@ -868,29 +867,32 @@ namespace NemesisIIGUI
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
 
             ushort[] finaldata = new ushort[1];
-            finaldata[0] = (ushort)val;
+            finaldata[0] = (ushort)(int)val;
             return writeRegisters(reg, finaldata);
         }
         #endregion
 
         /// <summary>
-        /// Packs values big-endian: 0x1234 becomes 0x12, 0x34. Unlike the reads, there is no lock,
-        /// no retry and no disconnect on error. The return is always true once the call returns
-        /// without an exception.
+        /// Packs values big-endian: 0x1234 becomes 0x12, 0x34. Like the reads, it holds the lock on
+        /// modbusTCP, but there is no retry and no disconnect on error. The return is always true
+        /// once the call returns without an exception.
         /// </summary>
         public bool writeTCPHoldingRegister(ushort addr, ushort[] values)
         {
             byte[] data = new byte[values.Length * 2];
-            if (!modbusTCP.connected)
-                modbusTCP.connect(mIPAddress, mPort);
-            tcpActivityTimer.Reset();
-            tcpActivityTimer.Start();
-            for (int x = 0; x < values.Length; x++)
+            lock (modbusTCP)
             {
-                data[x * 2] = (byte)((values[x] >> 8) & 0xFF);
-                data[x * 2 + 1] = (byte)((values[x] >> 0) & 0xFF);
+                if (!modbusTCP.connected)
+                    modbusTCP.connect(mIPAddress, mPort);
+                tcpActivityTimer.Reset();
+                tcpActivityTimer.Start();
+                for (int x = 0; x < values.Length; x++)
+                {
+                    data[x * 2] = (byte)((values[x] >> 8) & 0xFF);
+                    data[x * 2 + 1] = (byte)((values[x] >> 0) & 0xFF);
+                }
+                modbusTCP.WriteMultipleRegister((int)unitID, addr, values.Length, data);
             }
-            modbusTCP.WriteMultipleRegister((int)unitID, addr, values.Length, data);
             return true;
         }
 
@@ -971,6 +973,9 @@ namespace NemesisIIGUI
                 upgradeSP.Handshake = Handshake.None;
                 upgradeSP.DataBits = 8;
                 upgradeSP.BaudRate = 19200;
+                // A reply byte that does not come within a second ends ReadByte with a
+                // TimeoutException, which counts as a refused block.
+                upgradeSP.ReadTimeout = 1000;
                 upgradeSP.PortName = commPortName;
                 try
                 {
@@ -1079,9 +1084,8 @@ namespace NemesisIIGUI
                         throw new TimeoutException("Timeout while waiting for 'OK'");
                 }
                 // block is a byte offset into the file. It starts at 4096, so the first 4096 bytes
-                // of the file are never sent. Reads go up to block + 63, so a file whose length
-                // past 4096 is not a multiple of 64 reads past the buffer and throws
-                // IndexOutOfRangeException.
+                // of the file are never sent. A last block that runs past the end of the file is
+                // filled up with 0xFF, the value of erased flash.
                 while (block < upgradeFileSize && running)
                 {
                     checksum = 0;
@@ -1089,7 +1093,7 @@ namespace NemesisIIGUI
                     // buffer is empty before sending the next one.
                     for (int x = 0; x < BLOCK_SIZE; x++)
                     {
-                        data[x] = upgradeFileBuffer[block + x];
+                        data[x] = block + x < upgradeFileSize ? upgradeFileBuffer[block + x] : (byte)0xFF;
                         // The checksum is the byte sum modulo 256. For example, bytes 0xF0 and
                         // 0x20 give 0x110, masked to 0x10.
                         checksum += data[x];
@@ -1112,9 +1116,8 @@ namespace NemesisIIGUI
                         /* Check the ACK */
                         while (running)
                         {
-                            // ReadByte blocks for the port's ReadTimeout. With no timeout set it
-                            // can wait indefinitely, and the okTimeout check below is only reached
-                            // after some non-ACK byte arrives.
+                            // ReadByte blocks for the port's ReadTimeout of 1000 ms at most, and
+                            // the okTimeout check below is reached after each non-ACK byte.
                             b = (byte)sp.ReadByte();
                             if (b == 0xA5)
                             {
@@ -1125,11 +1128,12 @@ namespace NemesisIIGUI
                             }
                             else if (b == 0x06)
                             {
-                                // 0x06 advances to the next block. Progress is the byte offset
-                                // over the file size. For example, 8192 of 16384 gives 50%.
-                                // Because of the 4096 start offset, progress never begins at 0%.
+                                // 0x06 advances to the next block. Progress is the byte offset,
+                                // at most the file size, over the file size. For example, 8192 of
+                                // 16384 gives 50%. Because of the 4096 start offset, progress never
+                                // begins at 0%.
                                 block += BLOCK_SIZE;
-                                double prog = ((double)block * 100 / (double)upgradeFileSize);
+                                double prog = ((double)Math.Min(block, upgradeFileSize) * 100 / (double)upgradeFileSize);
                                 prog = Math.Round(prog);
                                 upgradeProgressChangeEvent((int)prog);
                                 upgradeStatusChangeEvent("Upgrading (" + prog.ToString("0") + "%)");
