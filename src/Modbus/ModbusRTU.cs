@@ -10,7 +10,7 @@ namespace Modbus
 	public class ModbusRTU
 	{
 		/// <summary>
-		/// Milliseconds to wait for a full reply, used both by the caller and by the handler loop.
+		/// Milliseconds the handler loop waits for a full reply; the caller waits twice as long.
 		/// </summary>
 		private const int replyTimeout = 500;
 		private bool usingFTDI = false;
