@@ -40,7 +40,7 @@ namespace NemesisIIGUI.Tests
         public void UpgradeSendsTheFileFromOffset4096ThroughTheBootloader()
         {
             string file = Path.Combine(Board.Dir, "App.bin");
-            byte[] image = Enumerable.Range(0, 4096 + 250).Select(i => (byte)(i * 7 + i / 256)).ToArray();
+            byte[] image = Enumerable.Range(0, 4096 + 200).Select(i => (byte)(i * 7 + i / 256)).ToArray();
             File.WriteAllBytes(file, image);
             withUpgradeForm(file, upgrade =>
             {
@@ -49,7 +49,7 @@ namespace NemesisIIGUI.Tests
                 board.PowerCycle();
                 Assert.True(UI.WaitFor(() => UI.Text(upgrade, "lblStatus") == "Upgrade Complete", 20000), UI.Text(upgrade, "lblStatus"));
                 // The last block is filled up to 64 bytes with 0xFF.
-                Assert.Equal(image.Skip(4096).Concat(Enumerable.Repeat((byte)0xFF, 6)), File.ReadAllBytes(Board.Image));
+                Assert.Equal(image.Skip(4096).Concat(Enumerable.Repeat((byte)0xFF, 56)), File.ReadAllBytes(Board.Image));
             });
         }
 
