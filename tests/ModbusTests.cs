@@ -103,15 +103,17 @@ namespace NemesisIIGUI.Tests
         }
 
         /// <summary>
-        /// Answers one read request on the fake line with reply (none when null).
+        /// Answers one read request on the fake line with reply (none when null), delay ms after
+        /// the request came.
         /// </summary>
-        private ushort[] readAnswered(ModbusRTU modbus, SerialPort slave, string reply)
+        private ushort[] readAnswered(ModbusRTU modbus, SerialPort slave, string reply, int delay = 0)
         {
             Task answer = Task.Run(() =>
             {
                 byte[] request = new byte[8];
                 for (int read = 0; read < 8; )
                     read += slave.Read(request, read, 8 - read);
+                System.Threading.Thread.Sleep(delay);
                 if (reply != null)
                     slave.Write(ModbusPacketTests.Hex(reply), 0, reply.Length / 2);
             });
@@ -141,22 +143,10 @@ namespace NemesisIIGUI.Tests
                 Assert.Throws<SystemException>(() => readAnswered(modbus, slave, null));
 
                 // A second caller's request waits for a slow first reply without timing out.
-                Task slow = Task.Run(() =>
-                {
-                    foreach (string reply in new[] { "010302000A3843", "010302000BF983" })
-                    {
-                        byte[] request = new byte[8];
-                        for (int read = 0; read < 8; )
-                            read += slave.Read(request, read, 8 - read);
-                        System.Threading.Thread.Sleep(reply.Contains("0A") ? 400 : 300);
-                        slave.Write(ModbusPacketTests.Hex(reply), 0, reply.Length / 2);
-                    }
-                });
-                Task<ushort[]> first = Task.Run(() => modbus.readHoldingRegisters(0x10, 1));
+                Task<ushort[]> first = Task.Run(() => readAnswered(modbus, slave, "010302000A3843", 400));
                 System.Threading.Thread.Sleep(50);
-                Assert.Equal(new ushort[] { 11 }, modbus.readHoldingRegisters(0x10, 1));
+                Assert.Equal(new ushort[] { 11 }, readAnswered(modbus, slave, "010302000BF983", 300));
                 Assert.Equal(new ushort[] { 10 }, first.Result);
-                slow.Wait();
 
                 // Disconnecting while a reply is awaited ends the exchange without ending the
                 // handler with an exception, and a new connection answers again.
