@@ -197,7 +197,7 @@ namespace NemesisIIGUI
         private void MainForm_Load(object sender, EventArgs e)
         {
             // Write the version to the title
-            this.Text = this.Text + " v" + Application.ProductVersion.ToString();
+            this.Text = this.Text + " v" + Application.ProductVersion;
 
             loadSettings();
             this.Width = 315;

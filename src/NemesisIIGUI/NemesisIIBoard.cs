@@ -818,7 +818,7 @@ namespace NemesisIIGUI
         public bool writeRegister(MODBUS_REGS reg, double value, int qNumber)
         {
             ushort addr = (ushort)reg;
-            double val = (double)value * (double)qNumber;
+            double val = value * qNumber;
             // Range check on value times qNumber. For example, 25.5 with qNumber 10 gives 255.
             // Negative values down to -32768 are allowed and are written as their two's-complement
             // pattern, so -1 becomes 0xFFFF. Fractions are truncated, so 25.57 becomes 255.
@@ -831,7 +831,7 @@ namespace NemesisIIGUI
         public bool writeRegister(OUTPUTS reg, double value, int qNumber)
         {
             ushort addr = (ushort)reg;
-            double val = (double)value * (double)qNumber;
+            double val = value * qNumber;
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
             ushort[] finaldata = new ushort[1];
@@ -841,7 +841,7 @@ namespace NemesisIIGUI
         public bool writeRegister(INPUTS reg, double value, int qNumber)
         {
             ushort addr = (ushort)reg;
-            double val = (double)value * (double)qNumber;
+            double val = value * qNumber;
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
             ushort[] finaldata = new ushort[1];
@@ -851,7 +851,7 @@ namespace NemesisIIGUI
         public bool writeRegister(UNIVERSAL_SETTINGS reg, double value, int qNumber)
         {
             ushort addr = (ushort)reg;
-            double val = (double)value * (double)qNumber;
+            double val = value * qNumber;
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
 
@@ -862,7 +862,7 @@ namespace NemesisIIGUI
         public bool writeRegister(FACTORY_SETTINGS reg, double value, int qNumber)
         {
             ushort addr = (ushort)reg;
-            double val = (double)value * (double)qNumber;
+            double val = value * qNumber;
             if (val > 0xFFFF || val < -32768.0)
                 throw new SystemException("Attempted to write qNumber to reg #" + addr.ToString() + ", value = " + value.ToString() + ", qNumber = " + qNumber.ToString());
 
@@ -891,7 +891,7 @@ namespace NemesisIIGUI
                     data[x * 2] = (byte)((values[x] >> 8) & 0xFF);
                     data[x * 2 + 1] = (byte)((values[x] >> 0) & 0xFF);
                 }
-                modbusTCP.WriteMultipleRegister((int)unitID, addr, values.Length, data);
+                modbusTCP.WriteMultipleRegister(unitID, addr, values.Length, data);
             }
             return true;
         }
@@ -1010,7 +1010,7 @@ namespace NemesisIIGUI
         {
             const int BLOCK_SIZE = 64;
             int timeout = 6000;
-            byte b = (byte)0;
+            byte b = 0;
             Int32 block = 4096;
             ushort checksum;
             byte[] data = new byte[BLOCK_SIZE];
