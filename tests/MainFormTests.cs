@@ -8,7 +8,7 @@ using Xunit;
 namespace NemesisIIGUI.Tests
 {
     /// <summary>
-    /// One test a job of the main window, through its own handlers, against the board stand-in.
+    /// Tests of the main window's work, through its own handlers, against the board stand-in.
     /// </summary>
     [Collection("board")]
     public class MainFormTests : IDisposable

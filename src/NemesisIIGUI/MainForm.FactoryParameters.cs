@@ -14,8 +14,8 @@ namespace NemesisIIGUI
             // The settings file is read before the connection check, so the dialog starts at the
             // last loaded file (or UnitConfig.xml beside the program) even when the board is not
             // connected.
-            var s = new Settings(Application.StartupPath + "\\config.xml", "Settings");
-            openFileDialog.FileName = s.ReadString("ConfigurationFile","Filename",(Application.StartupPath + "\\UnitConfig.xml"));
+            var settings = new Settings(Application.StartupPath + "\\config.xml", "Settings");
+            openFileDialog.FileName = settings.ReadString("ConfigurationFile","Filename",(Application.StartupPath + "\\UnitConfig.xml"));
 
             if (!checkConnection()) return;
             
@@ -109,8 +109,8 @@ namespace NemesisIIGUI
                     // The file name is remembered only after every write and the re-read have
                     // succeeded. An exception anywhere above skips this step, so the next load
                     // starts from the previous file again.
-                    s.WriteString("ConfigurationFile", "Filename", openFileDialog.FileName);
-                    s.Save();
+                    settings.WriteString("ConfigurationFile", "Filename", openFileDialog.FileName);
+                    settings.Save();
                 }
             }
             catch (Exception ex)

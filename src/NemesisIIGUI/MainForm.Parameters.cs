@@ -73,14 +73,14 @@ namespace NemesisIIGUI
             double dVal = 0;
             Label l = lblAlarmTempHighVal;
             bool bCelcius = true;
-            ushort t;
+            ushort cOrF;
             try
             {
-                t = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
+                cOrF = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
                 // Only 0 means Fahrenheit here, and any other value is taken as Celsius.
                 // readAllParams only sets unit labels for 0 and 1, so for other values the two can
                 // disagree on the unit shown.
-                if (t == 0)
+                if (cOrF == 0)
                     bCelcius = false;
             }
             catch (Exception ex)
@@ -143,11 +143,11 @@ namespace NemesisIIGUI
             double dVal = 0;
             Label l = lblAlarmTempLowVal;
             bool bCelcius = true;
-            ushort t;
+            ushort cOrF;
             try
             {
-                t = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
-                if (t == 0)
+                cOrF = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
+                if (cOrF == 0)
                     bCelcius = false;
             }
             catch (Exception ex)
@@ -207,11 +207,11 @@ namespace NemesisIIGUI
             double dVal = 0;
             Label l = lblFactSettingInputRangeLow;
             bool bCelcius = true;
-            ushort t;
+            ushort cOrF;
             try
             {
-                t = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
-                if (t == 0)
+                cOrF = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
+                if (cOrF == 0)
                     bCelcius = false;
             }
             catch (Exception ex)
@@ -272,11 +272,11 @@ namespace NemesisIIGUI
             double dVal = 0;
             Label l = lblFactSettingInputRangeHigh;
             bool bCelcius = true;
-            ushort t;
+            ushort cOrF;
             try
             {
-                t = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
-                if (t == 0)
+                cOrF = board.readRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.FahrenheitOrCelcius);
+                if (cOrF == 0)
                     bCelcius = false;
             }
             catch (Exception ex)
@@ -704,7 +704,7 @@ namespace NemesisIIGUI
                     // Only the low three bits are used: bit 0 is flow, bit 1 is level and bit 2 is
                     // temperature alarm relay behaviour. Any higher bits in the register are
                     // ignored.
-                    temp = (ushort)(temp & (ushort)(0x0007));
+                    temp = (ushort)(temp & 0x0007);
                     if ((temp & 1) == 1)
                     {
                         cmbFactSettingsFlowAlarm.Text = "Energize on Fault";
@@ -739,9 +739,6 @@ namespace NemesisIIGUI
                 // failing read keep their new values and later ones keep their old ones.
                 Console.WriteLine("In readAllParams: " + ex.Message);
                 throw;
-            }
-            finally
-            {
             }
         }
 

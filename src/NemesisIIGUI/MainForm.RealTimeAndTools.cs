@@ -83,71 +83,71 @@ namespace NemesisIIGUI
                 values = board.readRegisters(NemesisIIBoard.INPUTS.PressureInput, 9);
                 // Scaled by 10 as a Q number, and read unsigned, unlike the two temperatures
                 // below.
-                double n64 = board.toQNumber(values[0], 10);
+                double pressure = board.toQNumber(values[0], 10);
                 if (!imperial)
                 {
                     // PSI to bar factor. For example, 100 PSI times 0.0689 gives 6.9 bar, shown
                     // with one decimal because bar values are small.
-                    n64 = n64 * 0.068947572800103699555034590410435;
-                    updateLabel(lblPressure, n64.ToString("0.0"));
+                    pressure = pressure * 0.068947572800103699555034590410435;
+                    updateLabel(lblPressure, pressure.ToString("0.0"));
                 } else
                 {
-                    updateLabel(lblPressure, n64.ToString("0"));
+                    updateLabel(lblPressure, pressure.ToString("0"));
                 }
 
                 // fahrenheit?
-                double a64 = board.toQNumber(values[5], 10, true);
-                double s64 = board.toQNumber(values[4], 10, true);
+                double processVariable = board.toQNumber(values[5], 10, true);
+                double setVariable = board.toQNumber(values[4], 10, true);
                 if (!fahrenheit)
                 {
                     // 1.8 x + 32 maps Celsius to Fahrenheit. For example, 10.0 becomes 50.0 and
                     // -5.0 becomes 23.0.
-                    a64 = 1.8 * a64 + 32;
-                    s64 = 1.8 * s64 + 32;
+                    processVariable = 1.8 * processVariable + 32;
+                    setVariable = 1.8 * setVariable + 32;
                 }
-                updateLabel(lblProcessVariable, a64.ToString("0.0"));
-                updateLabel(lblSetVariableValue, s64.ToString("0.0"));
+                updateLabel(lblProcessVariable, processVariable.ToString("0.0"));
+                updateLabel(lblSetVariableValue, setVariable.ToString("0.0"));
 
                 // check chiller RUN status
-                ushort u16 = values[8];
+                ushort runCommand = values[8];
                 // The run state is fetched with a separate read, so it can come from a slightly
                 // later moment than the values above.
-                u16 = board.readRegister(NemesisIIBoard.INPUTS.RunCommandFinal);
-                if (u16 == 1)
+                runCommand = board.readRegister(NemesisIIBoard.INPUTS.RunCommandFinal);
+                if (runCommand == 1)
                 {
                     updateLabelAndColor(lblChillerStatus, "Chiller Running", Color.Green);
                 } else
                 {
-                    if (u16 == 0)
+                    if (runCommand == 0)
                     {
                         updateLabelAndColor(lblChillerStatus, "Chiller Stopped", Color.DarkGray);
                     } else
                     {
                         // Any value other than 0 or 1 is shown raw so it can still be diagnosed.
-                        updateLabelAndColor(lblChillerStatus, "Chiller (" + u16.ToString() +")", Color.DarkGray);
+                        updateLabelAndColor(lblChillerStatus, "Chiller (" + runCommand.ToString() +")", Color.DarkGray);
                     }
                 }
 
                 // update SSR Output
-                double s64_SSR = board.readRegister(NemesisIIBoard.OUTPUTS.SSROutput, 10);
-                updateLabel(lblControlOut, s64_SSR.ToString("0.0"));
+                double controlOutput = board.readRegister(NemesisIIBoard.OUTPUTS.SSROutput, 10);
+                updateLabel(lblControlOut, controlOutput.ToString("0.0"));
 
                 // Factory tab test points
-                double s64_PCBTemp = board.readRegister(NemesisIIBoard.MODBUS_REGS.PCBTemperature, 10);
+                double temperature = board.readRegister(NemesisIIBoard.MODBUS_REGS.PCBTemperature, 10);
                 if (!fahrenheit)
                 {
-                    s64_PCBTemp = 1.8 * s64_PCBTemp + 32;
+                    temperature = 1.8 * temperature + 32;
                 }
-                updateLabel(lblPCBTemp, s64_PCBTemp.ToString("0"));
+                updateLabel(lblPCBTemp, temperature.ToString("0"));
 
                 // Read with a scale of 1, so this value is whole units, while the PCB temperature
                 // above is divided by 10.
-                s64_PCBTemp = board.readRegister(NemesisIIBoard.INPUTS.Thermocouple, 1);
+                temperature = board.readRegister(NemesisIIBoard.INPUTS.Thermocouple, 1);
                 if (!fahrenheit)
                 {
-                    s64_PCBTemp = 1.8 * s64_PCBTemp + 32;
+                    temperature = 1.8 * temperature + 32;
                 }
-                updateLabel(lblHeaterTjTemp, s64_PCBTemp.ToString("0"));
+                updateLabel(lblHeaterTjTemp, temperature.ToString("0"));
 
                 // Clears any error message left by an earlier failed pass.
                 updateLabel(lblStatus, "");
@@ -156,8 +156,6 @@ namespace NemesisIIGUI
             {
                 Console.WriteLine(e.Message);
                 updateLabel(lblStatus, e.Message);
-            }
-            finally {
             }
         }
 
@@ -229,27 +227,27 @@ namespace NemesisIIGUI
                 // RunCommandFinal reflects both writes.
                 board.writeRegister(NemesisIIBoard.INPUTS.ManualInputForLocalAndRemote, 0);
                 board.writeRegister(NemesisIIBoard.INPUTS.ChillerRunCommandFromMembraneON_OFFPushButton, 0);
-                ushort u16 = board.readRegister(NemesisIIBoard.INPUTS.RunCommandFinal);
-                if (u16 == 1)
+                ushort runCommand = board.readRegister(NemesisIIBoard.INPUTS.RunCommandFinal);
+                if (runCommand == 1)
                 {
                     lblChillerStatus.Text = "Chiller Running";
                     lblChillerStatus.BackColor = Color.Green;
                 } else
                 {
-                    if (u16 == 0)
+                    if (runCommand == 0)
                     {
                         lblChillerStatus.Text = "Chiller Stopped";
                         lblChillerStatus.BackColor = Color.DarkGray;
                     } else
                     {
-                        lblChillerStatus.Text = "Chiller (" + u16.ToString() + ")";
+                        lblChillerStatus.Text = "Chiller (" + runCommand.ToString() + ")";
                         lblChillerStatus.BackColor = Color.DarkGray;
                     }
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -262,8 +260,7 @@ namespace NemesisIIGUI
             // disable modbusTCP
             if (board.usingTCP)
             {
-                bool u8 = chkAutoUpdate.Checked;
-                if (u8)
+                if (chkAutoUpdate.Checked)
                 {
                     autoRefresh = false;
                     chkAutoUpdate.Checked = false;
@@ -367,10 +364,10 @@ namespace NemesisIIGUI
                     modbus.disconnect();
                     Thread.Sleep(100);
                     modbus.connect(cmbComm.Text);
-                } catch (Exception e2)
+                } catch (Exception ex)
                 {
                     MessageBox.Show("Could not connect to the comm port");
-                    Console.WriteLine(e2.Message);
+                    Console.WriteLine(ex.Message);
                 }
             }
         }
@@ -412,16 +409,16 @@ namespace NemesisIIGUI
                 // the value the board actually stored.
                 if (board.readRegister(NemesisIIBoard.FACTORY_SETTINGS.PressureSensorEnable) != cmbFactSettingsPressureSensor.SelectedIndex)
                     board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.PressureSensorEnable, (ushort)cmbFactSettingsPressureSensor.SelectedIndex);
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -436,16 +433,16 @@ namespace NemesisIIGUI
             {
                 if (board.readRegister(NemesisIIBoard.FACTORY_SETTINGS.PIDDebugEnable) != cmbFactSettingsPIDDebugOutput.SelectedIndex)
                     board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.PIDDebugEnable, (ushort)cmbFactSettingsPIDDebugOutput.SelectedIndex);
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -481,25 +478,25 @@ namespace NemesisIIGUI
 
             lbl.Text = runTime.ToString("0.00");
             // convert into a 32-bit number of minutes
-            int i32 = (int)(runTime * 60);
+            int minutes = (int)(runTime * 60);
 
             // write the 16-bit chunks
             try
             {
                 // A scale of 1 makes each register hold the raw 16-bit word. The low word is
                 // written first, then the high word.
-                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime1_L, (double)(i32 & 0xffff), 1);
-                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime1_H, (double)((i32 / 0x10000) & 0xffff), 1);
-            } catch (Exception e2)
+                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime1_L, minutes & 0xffff, 1);
+                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime1_H, (minutes / 0x10000) & 0xffff, 1);
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -514,16 +511,16 @@ namespace NemesisIIGUI
             {
                 if (board.readRegister(NemesisIIBoard.FACTORY_SETTINGS.SVDecimal) != cmbFactSettingsSVDecimals.SelectedIndex)
                     board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.SVDecimal, (ushort)cmbFactSettingsSVDecimals.SelectedIndex);
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -538,16 +535,16 @@ namespace NemesisIIGUI
             {
                 if (board.readRegister(NemesisIIBoard.FACTORY_SETTINGS.PVDecimal) != cmbFactSettingsPVDecimals.SelectedIndex)
                     board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.PVDecimal, (ushort)cmbFactSettingsPVDecimals.SelectedIndex);
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -597,23 +594,23 @@ namespace NemesisIIGUI
 
             lbl.Text = runTime.ToString("0.00");
             // convert into a 32-bit number of minutes
-            int i32 = (int)(runTime * 60);
+            int minutes = (int)(runTime * 60);
 
             // write the 16-bit chunks
             try
             {
-                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime2_L, (double)(i32 & 0xffff), 1);
-                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime2_H, (double)((i32 / 0x10000) & 0xffff), 1);
-            } catch (Exception e2)
+                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime2_L, minutes & 0xffff, 1);
+                board.writeRegister(NemesisIIBoard.FACTORY_SETTINGS.RunTime2_H, (minutes / 0x10000) & 0xffff, 1);
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -636,16 +633,16 @@ namespace NemesisIIGUI
                 short index = (short)board.readRegister(NemesisIIBoard.ERROR_LOG_REGS.ErrorLogIndex);
                 // The index is cast to a signed short, so a raw register value of 0x8000 or more
                 // shows as negative and is rejected here together with values above 31.
-                if (index < 0 || index > 31)
+                if (index < 0 || index > logSize - 1)
                 {
                     MessageBox.Show("Invalid log index");
                     return;
                 }
                 // read in order
                 index++;
-                if (index > 31) index -= 32;
-                float[] runTime = new float[32];
-                int[] error = new int[32];
+                if (index > logSize - 1) index -= logSize;
+                float[] runTime = new float[logSize];
+                int[] error = new int[logSize];
                 for (short i = 0; i < logSize; i++)
                 {
                     // LSW
@@ -688,9 +685,9 @@ namespace NemesisIIGUI
                     fw.Close();
                 }
             }
-            catch (Exception e2)
+            catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -711,9 +708,9 @@ namespace NemesisIIGUI
                     board.writeRegister((NemesisIIBoard.ERROR_LOG_REGS)(NemesisIIBoard.ERROR_LOG_REGS.RunTime1_LSW + (i * 4)), 0xffff);
                     board.writeRegister((NemesisIIBoard.ERROR_LOG_REGS)(NemesisIIBoard.ERROR_LOG_REGS.RunTime1_MSW + (i * 4)), 0xffff);
                 }
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -722,22 +719,22 @@ namespace NemesisIIGUI
         /// </summary>
         private void lblDILower_Click(object sender, EventArgs e)
         {
-            double lv = 0;
+            double value = 0;
             Label lbl = lblDILower;
             // values have been loaded
-            if (double.TryParse(lbl.Text, out lv))
+            if (double.TryParse(lbl.Text, out value))
             {
                 // value form ask if value changed
-                double rt = lv;
-                if (!getInput(ref rt, lbl)) return;
+                double newValue = value;
+                if (!getInput(ref newValue, lbl)) return;
                 // if no changes
-                if (rt == lv) return;
-                lv = rt;
+                if (newValue == value) return;
+                value = newValue;
             }
             else
             {
                 // values not loaded, add prompt
-                if (!getInput(ref lv, lbl)) return;
+                if (!getInput(ref value, lbl)) return;
             }
 
             if (!checkConnection())
@@ -749,39 +746,39 @@ namespace NemesisIIGUI
             {
                 // The label is updated before the write, and readAllParams afterwards shows the
                 // value the board actually accepted.
-                lbl.Text = lv.ToString("0.0");
-                board.writeRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.DILower, lv, 100);
-            } catch (Exception e2)
+                lbl.Text = value.ToString("0.0");
+                board.writeRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.DILower, value, 100);
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
         private void lblDIUpper_Click(object sender, EventArgs e)
         {
-            double lv = 0;
+            double value = 0;
             Label lbl = lblDIUpper;
             // values have been loaded
-            if (double.TryParse(lbl.Text, out lv))
+            if (double.TryParse(lbl.Text, out value))
             {
                 // value form ask if value changed
-                double rt = lv;
-                if (!getInput(ref rt, lbl)) return;
+                double newValue = value;
+                if (!getInput(ref newValue, lbl)) return;
                 // if no changes
-                if (rt == lv) return;
-                lv = rt;
+                if (newValue == value) return;
+                value = newValue;
             }
             else
             {
                 // values not loaded, add prompt
-                if (!getInput(ref lv, lbl)) return;
+                if (!getInput(ref value, lbl)) return;
             }
 
             if (!checkConnection())
@@ -791,18 +788,18 @@ namespace NemesisIIGUI
             }
             try
             {
-                lbl.Text = lv.ToString("0.0");
-                board.writeRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.DIUpper, lv, 100);
-            } catch (Exception e2)
+                lbl.Text = value.ToString("0.0");
+                board.writeRegister(NemesisIIBoard.UNIVERSAL_SETTINGS.DIUpper, value, 100);
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
             try
             {
                 readAllParams();
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -890,9 +887,9 @@ namespace NemesisIIGUI
                     settings.Save();
 
                 }
-            } catch (Exception e2)
+            } catch (Exception ex)
             {
-                MessageBox.Show(e2.Message);
+                MessageBox.Show(ex.Message);
             } finally
             {
                 enableButtons(true);
